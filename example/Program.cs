@@ -1,6 +1,6 @@
 // Stands in for Visual Studio creating a solution from the guidance's solution template: it hands
 // SolutionWizard a DTE made with Moq over the real EnvDTE interfaces, calls RunStarted, then, as
-// once the template's projects exist, RunFinished.
+// Visual Studio does once the template's projects exist, RunFinished.
 using System;
 using System.Collections.Generic;
 using System.IO;
