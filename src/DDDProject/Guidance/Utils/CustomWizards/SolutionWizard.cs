@@ -67,26 +67,26 @@ namespace DDDProject.Guidance.Utils.CustomWizards
 
          // Every file in the destination is rewritten, including ones that were already there
          // before this copy.
-         foreach (FileInfo x in configDest.GetFiles())
+         foreach (FileInfo file in configDest.GetFiles())
          {
-            ReplaceParameters(x.FullName);
+            ReplaceParameters(file.FullName);
          }
 
          Project configProject = null;
-         foreach (Project x in _dte.Solution.Projects)
+         foreach (Project project in _dte.Solution.Projects)
          {
             // Only the first project named "Config" is used; if none exists, configProject stays
             // null and AddItem fails on it.
-            if (x.Name == "Config")
+            if (project.Name == "Config")
             {
-               configProject = x;
+               configProject = project;
                break;
             }
          }
 
-         foreach (FileInfo x in configDest.GetFiles())
+         foreach (FileInfo file in configDest.GetFiles())
          {
-            AddItem(x.FullName, configProject);
+            AddItem(file.FullName, configProject);
          }
       }
 
